@@ -12,7 +12,7 @@ namespace DBUtility
         /// <summary>
         /// 连接字符串，取自调用程序配置文件connectionStrings中的conn，没有时为null
         /// </summary>
-        public static string conn = ConfigurationManager.ConnectionStrings["conn"] == null ? null : ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
+        public static string conn = ConfigurationManager.ConnectionStrings["conn"]?.ConnectionString;
 
         /// <summary>
         /// 执行命令，返回影响行数
