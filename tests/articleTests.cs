@@ -129,6 +129,7 @@ namespace sqlService.Tests
             Assert.Equal(0, dal.getMaxMin(a5, 1, 0).Id);
             Assert.Equal(new[] { "go basics", "learn sql" }, titles(dal.getxList("sql", "go", "rust", 10, 1, a5)));
             Assert.Equal(new[] { "news today", "go basics" }, titles(dal.getxList("", " ", "", 2, 1, a5)));
+            Assert.Equal(new[] { "learn sql" }, titles(dal.getxList("sql", "", null, 10, 1, a5)));
             dal.updateHits(a1);
             dal.updateHits(a1);
             Assert.Equal(2, dal.getById(a1).Hits);
@@ -157,14 +158,15 @@ namespace sqlService.Tests
             add("c2", 2, 1, 10, 1, "csharp");
             add("c3", 1, 1, 1, 0, "csharp");
             add("none", 1, 1, 100, 1);
-            Assert.Equal("sql,csharp,", dal.getTags());
+            add("g1", 2, 1, 2, 1, "go,sql,web");
+            Assert.Equal("sql,csharp,go,sql,web,", dal.getTags());
             Assert.Equal(new[] { "c2", "c1" }, titles(dal.getBytag("csharp", 0, 10, 0, 1, "hits")));
             Assert.Equal(new[] { "c3", "c2" }, titles(dal.getBytag("csharp", 0, 2, 0, 0, "id")));
             Assert.Equal(new[] { "c1" }, titles(dal.getBytag("csharp", 1, 2, 0, 0, "id")));
             Assert.Equal(new[] { "c1" }, titles(dal.getBytag("csharp", 1, 1, 0, 1, "hits")));
             Assert.Equal(2, dal.getCountByTag("csharp", 1));
-            Assert.Equal(1, dal.delTags("sql"));
-            Assert.Equal("csharp,", dal.getTags());
+            Assert.Equal(2, dal.delTags("sql"));
+            Assert.Equal("csharp,go,web,", dal.getTags());
             Assert.Equal(0, dal.getCountByTag("sql", 0));
         }
     }

@@ -545,9 +545,9 @@ namespace sqlService
 					new SqlParameter("@articleCategoryId", SqlDbType.Int),
 					new SqlParameter("@Id", SqlDbType.Int)
 					};
-            parameters[0].Value = kw1;
-            parameters[1].Value = kw2;
-            parameters[2].Value = kw3;
+            parameters[0].Value = string.IsNullOrWhiteSpace(kw1) ? (object)DBNull.Value : kw1;
+            parameters[1].Value = string.IsNullOrWhiteSpace(kw2) ? (object)DBNull.Value : kw2;
+            parameters[2].Value = string.IsNullOrWhiteSpace(kw3) ? (object)DBNull.Value : kw3;
             parameters[3].Value = categoryId;
             parameters[4].Value = Id;
             
@@ -630,7 +630,7 @@ namespace sqlService
         public int delTags(string tag)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("update article set articleSummary=REPLACE(REPLACE(articleSummary,''+@tag+'',''),',,','') where articleSummary like '%'+@tag+'%'");
+            strSql.Append("update article set articleSummary=REPLACE(REPLACE(articleSummary,''+@tag+'',''),',,',',') where articleSummary like '%'+@tag+'%'");
             SqlParameter[] parameters = {
 					new SqlParameter("@tag", SqlDbType.VarChar)};
 
