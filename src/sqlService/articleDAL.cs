@@ -13,9 +13,8 @@ namespace sqlService
     {
         private const string join_select = " inner join articleCategory on article.articleCategoryId=articleCategory.Id ";
         private const string sql_select = "Id,articleTitle,articleCategoryId,articleThumbnails,articleAuthorId,createTime,articleFrom,articleSummary,articleText,isShow,isTop,states,Hits from article ";
-        private const string sql_select2 = "article.Id,article.articleTitle,article.articleCategoryId,articleCategory.categoryEname from article ";
-        private const string sql_select3 = "article.Id,article.articleTitle,article.articleCategoryId,article.articleThumbnails,article.createTime,article.articleText,article.Hits,articleCategory.categoryEname from article ";
-        private const string sql_select4 = "article.Id,article.articleTitle,article.articleCategoryId,article.createTime,article.articleThumbnails,articleCategory.categoryEname from article ";
+        private const string textList_select = "article.Id,article.articleTitle,article.articleCategoryId,articleCategory.categoryEname from article ";
+        private const string picList_select = "article.Id,article.articleTitle,article.articleCategoryId,article.articleThumbnails,article.createTime,article.articleText,article.Hits,articleCategory.categoryEname from article ";
 
         #region  Method
 
@@ -249,7 +248,7 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + pageSize + " ");
-            strSql.Append(sql_select2);
+            strSql.Append(textList_select);
             strSql.Append(join_select);
             if (page > 0)
             {
@@ -330,7 +329,7 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + pageSize + " ");
-            strSql.Append(sql_select3);
+            strSql.Append(picList_select);
             strSql.Append(join_select);
             if (page > 0)
             {
@@ -404,8 +403,8 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + len + " ");
-            strSql.Append(sql_select3); 
-            strSql.Append("  inner join articleCategory on article.articleCategoryId=articleCategory.Id ");
+            strSql.Append(picList_select); 
+            strSql.Append(join_select);
             strSql.Append(" where (createTime like'%'+@createTime+'%'escape'/' or createTime like'%'+@createTime2+'%'escape'/') ");
             if (categoryId != 0) strSql.Append(" and article.articleCategoryId=@articleCategoryId ");
             strSql.Append("order by article.Hits desc,article.Id desc ");
@@ -439,8 +438,8 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + len + " ");
-            strSql.Append(sql_select3);
-            strSql.Append("  inner join articleCategory on article.articleCategoryId=articleCategory.Id ");
+            strSql.Append(picList_select);
+            strSql.Append(join_select);
             strSql.Append(" where DATEDIFF(day,createTime,getDate())<" + df + " and DATEDIFF(day,createTime,getDate())>"+ds+"  ");
             if (categoryId != 0) strSql.Append(" and article.articleCategoryId=" + categoryId + " ");
             strSql.Append("order by article.Hits desc,article.Id desc ");
@@ -465,8 +464,8 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select ");
-            strSql.Append(sql_select3);
-            strSql.Append("  inner join articleCategory on article.articleCategoryId=articleCategory.Id ");
+            strSql.Append(picList_select);
+            strSql.Append(join_select);
             strSql.Append(" where article.Id in(" + toIdList(ids) + ") order by article.Id desc ");
             SqlDataReader dr = sqlHelper.ExecuteReader(sqlHelper.conn, CommandType.Text, strSql.ToString());
             using (dr)
@@ -488,8 +487,8 @@ namespace sqlService
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select ");
-            strSql.Append(sql_select3);
-            strSql.Append("  inner join articleCategory on article.articleCategoryId=articleCategory.Id ");
+            strSql.Append(picList_select);
+            strSql.Append(join_select);
             strSql.Append(" where article.articleCategoryId=" + categoryId + " ");
             if (vType == 1)
             {
@@ -523,8 +522,8 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top "+len+" ");
-            strSql.Append(sql_select3);
-            strSql.Append("  inner join articleCategory on article.articleCategoryId=articleCategory.Id ");
+            strSql.Append(picList_select);
+            strSql.Append(join_select);
             strSql.Append("where ");
             if (string.IsNullOrWhiteSpace(kw1) && string.IsNullOrWhiteSpace(kw2) && string.IsNullOrWhiteSpace(kw3))
             {
@@ -651,7 +650,7 @@ namespace sqlService
             IList<article> list = new List<article>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + pageSize + " ");
-            strSql.Append(sql_select3);
+            strSql.Append(picList_select);
             strSql.Append(join_select);
             if (page > 0)
             {
