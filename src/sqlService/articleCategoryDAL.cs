@@ -30,8 +30,7 @@ namespace sqlService {
             parameters[3].Value = o.BZ;
             parameters[4].Value = o.categoryKeyowrds;
             parameters[5].Value = o.categoryDesption;
-            int result = DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return result;
+            return DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         
         public int del(int Id) {
@@ -40,8 +39,7 @@ namespace sqlService {
             SqlParameter[] parameters = new SqlParameter[] {
                     new SqlParameter("@Id", SqlDbType.Int)};
             parameters[0].Value = Id;
-            int result = DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return result;
+            return DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         
         public int update(articleCategory o) {
@@ -69,8 +67,7 @@ namespace sqlService {
             parameters[3].Value = o.BZ;
             parameters[4].Value = o.categoryKeyowrds;
             parameters[5].Value = o.categoryDesption;
-            int result = DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return result;
+            return DBUtility.sqlHelper.ExecuteNonQuery(DBUtility.sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         
         public articleCategory getById(int Id) {

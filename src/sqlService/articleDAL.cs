@@ -67,8 +67,7 @@ namespace sqlService
             parameters[10].Value = o.states;
             parameters[11].Value = o.Hits;
 
-            int res = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return res;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 
         }
         /// <summary>
@@ -81,8 +80,7 @@ namespace sqlService
             SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.Int)							};
             parameters[0].Value = Id;
-            int res = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return res;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         ///更新一条记录
@@ -132,9 +130,7 @@ namespace sqlService
             parameters[10].Value = o.states;
             parameters[11].Value = o.Hits;
 
-            int res = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-
-            return res;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         ///得到一个对象实体
@@ -574,7 +570,7 @@ namespace sqlService
 					new SqlParameter("@Id", SqlDbType.Int)};
 
             parameters[0].Value = Id;
-            int res = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
+            sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         /// 读取前台的文章分页列表数量
@@ -634,8 +630,7 @@ namespace sqlService
 					new SqlParameter("@tag", SqlDbType.VarChar)};
 
             parameters[0].Value = tag;
-            int res = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return res;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         /// 根据标签获取文章

@@ -45,8 +45,7 @@ namespace sqlService
 			parameters[5].Value = o.commentTime;
             parameters[6].Value = o.commentShow;
 
-			 int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-			 return flag;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 删除一条数据
@@ -61,8 +60,7 @@ namespace sqlService
 			parameters[0].Value = Id;
 
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 更新一条数据
@@ -97,8 +95,7 @@ namespace sqlService
 			parameters[6].Value = o.commentShow;
 			parameters[7].Value = o.Id;
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 
 
 		}
@@ -206,8 +203,7 @@ namespace sqlService
             SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.Int)			};
             parameters[0].Value = Id;
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sql, parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sql, parameters);
         }
 	}
 }

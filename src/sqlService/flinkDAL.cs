@@ -32,8 +32,7 @@ namespace sqlService
 			parameters[0].Value = o.linkTitle;
 			parameters[1].Value = o.linkUrl;
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 删除一条数据
@@ -48,8 +47,7 @@ namespace sqlService
 			parameters[0].Value = Id;
 
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 更新一条数据
@@ -69,8 +67,7 @@ namespace sqlService
 			parameters[1].Value = o.linkUrl;
 			parameters[2].Value = o.Id;
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 
 		/// <summary>

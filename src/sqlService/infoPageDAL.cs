@@ -34,8 +34,7 @@ namespace sqlService
 			parameters[1].Value = o.PageUrl;
 			parameters[2].Value = o.PageContent;
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 删除一条数据
@@ -50,8 +49,7 @@ namespace sqlService
 			parameters[0].Value = Id;
 
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 		/// <summary>
 		/// 更新一条数据
@@ -74,8 +72,7 @@ namespace sqlService
 			parameters[2].Value = o.PageContent;
 			parameters[3].Value = o.Id;
 
-            int flag = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
-            return flag;
+            return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, strSql.ToString(), parameters);
 		}
 
 		/// <summary>

@@ -56,8 +56,7 @@ namespace sqlService
 			sqlParams[5].Value = o.siteCopyRight;
 
 			/*执行添加操作*/
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 删除
@@ -71,8 +70,7 @@ namespace sqlService
 				new SqlParameter("@Id",SqlDbType.Int)
 			};
 			sqlParams[0].Value = Id;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 修改
@@ -106,8 +104,7 @@ namespace sqlService
 			sqlParams[4].Value = o.siteDesption;
 			sqlParams[5].Value = o.siteCopyRight;
 			sqlParams[6].Value = o.Id;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		#endregion
 

@@ -44,8 +44,7 @@ namespace sqlService
 			sqlParams[2].Value = o.navSequence;
 
 			/*执行添加操作*/
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 删除
@@ -59,8 +58,7 @@ namespace sqlService
 				new SqlParameter("@Id",SqlDbType.Int)
 			};
 			sqlParams[0].Value = Id;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 修改
@@ -85,8 +83,7 @@ namespace sqlService
 			sqlParams[0].Value = o.navText;
 			sqlParams[1].Value = o.navUrl;
 			sqlParams[2].Value = o.navSequence;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		#endregion
 

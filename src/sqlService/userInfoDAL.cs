@@ -72,8 +72,7 @@ namespace sqlService
 			sqlParams[9].Value = o.userType;
 
 			/*执行添加操作*/
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 删除
@@ -87,8 +86,7 @@ namespace sqlService
 				new SqlParameter("@Id",SqlDbType.Int)
 			};
 			sqlParams[0].Value = Id;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		/// <summary>
 		/// 修改
@@ -134,8 +132,7 @@ namespace sqlService
 			sqlParams[8].Value = o.userPassword;
 			sqlParams[9].Value = o.userType;
 			sqlParams[10].Value = o.Id;
-			int i = sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
-			return i;
+			return sqlHelper.ExecuteNonQuery(sqlHelper.conn, CommandType.Text, sqlStr.ToString(), sqlParams);
 		}
 		#endregion
 
