@@ -85,7 +85,7 @@ namespace sqlService {
                 }
             }
             finally {
-                if ((reader != null)) {
+                if (reader != null) {
                     reader.Dispose();
                 }
             }
@@ -107,15 +107,15 @@ namespace sqlService {
                 }
             }
             finally {
-                if ((reader != null)) {
+                if (reader != null) {
                     reader.Dispose();
                 }
             }
             return o;
         }
         
-        public System.Collections.Generic.IList<articleCategory> getAll() {
-            System.Collections.Generic.IList<articleCategory> list = new System.Collections.Generic.List<articleCategory>();
+        public IList<articleCategory> getAll() {
+            IList<articleCategory> list = new List<articleCategory>();
             StringBuilder strSql = new StringBuilder();
             strSql.Append(sql_select);
             strSql.Append(" order by Id desc");
@@ -127,7 +127,7 @@ namespace sqlService {
                 return list;
             }
             finally {
-                if ((reader != null)) {
+                if (reader != null) {
                     reader.Dispose();
                 }
             }

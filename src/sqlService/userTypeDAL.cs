@@ -15,7 +15,7 @@ namespace sqlService
 
         public int insert(Model.userType o)
         {
-            System.Text.StringBuilder strSql = new System.Text.StringBuilder();
+            StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into userType(TypeName)values(");
             strSql.Append("@TypeName");
             strSql.Append(")");
@@ -27,7 +27,7 @@ namespace sqlService
 
         public int del(Int32 Id)
         {
-            System.Text.StringBuilder strSql = new System.Text.StringBuilder();
+            StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from userType where Id=@Id");
             SqlParameter[] sqlParams = new SqlParameter[]{
 			new SqlParameter("@Id",SqlDbType.Int)};
@@ -37,7 +37,7 @@ namespace sqlService
 
         public int update(Model.userType o)
         {
-            System.Text.StringBuilder strSql = new System.Text.StringBuilder();
+            StringBuilder strSql = new StringBuilder();
             strSql.Append("update userType set ");
             strSql.Append("TypeName=@TypeName");
             strSql.Append(" where Id=@Id");
