@@ -7,7 +7,7 @@ using Xunit;
 namespace sqlService.Tests
 {
     /// <summary>
-    /// Jobs 10-15: articles in the back office and on the site
+    /// Articles in the back office and on the site
     /// </summary>
     public class articleTests : dbTest
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace sqlService.Tests
 {
     /// <summary>
-    /// Jobs 8 and 9: comments and users
+    /// Comments and users
     /// </summary>
     public class commentsAndUsersTests : dbTest
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace sqlService.Tests
 {
     /// <summary>
-    /// Jobs 1-7: the site's small tables
+    /// The site's small tables
     /// </summary>
     public class siteTablesTests : dbTest
     {
