@@ -105,7 +105,7 @@ namespace sqlService
 		/// </summary>
 		public Model.comments getById(int Id)
 		{
-			Model.comments tag = new Model.comments();
+			Model.comments model = new Model.comments();
 
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append(sql_select);
@@ -119,10 +119,10 @@ namespace sqlService
             {
                 if (dr.Read())
                 {
-                    tag = new Model.comments(dr.GetInt32(0), dr.GetInt32(1), dr.GetInt32(2), dr["commentIP"].ToString(), dr["commentFrom"].ToString(), dr["commentText"].ToString(), dr["commentTime"].ToString(),dr.GetInt32(7));
+                    model = new Model.comments(dr.GetInt32(0), dr.GetInt32(1), dr.GetInt32(2), dr["commentIP"].ToString(), dr["commentFrom"].ToString(), dr["commentText"].ToString(), dr["commentTime"].ToString(),dr.GetInt32(7));
                 }
             }
-            return tag;
+            return model;
 		}
 
 		

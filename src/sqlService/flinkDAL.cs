@@ -75,7 +75,7 @@ namespace sqlService
 		/// </summary>
 		public Model.flink getById(int Id)
 		{
-			Model.flink tag = new Model.flink();
+			Model.flink model = new Model.flink();
 
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append(sql_select);
@@ -89,10 +89,10 @@ namespace sqlService
             {
                 if (dr.Read())
                 {
-                    tag = new Model.flink(dr.GetInt32(0), dr["linkTitle"].ToString(), dr["linkUrl"].ToString());
+                    model = new Model.flink(dr.GetInt32(0), dr["linkTitle"].ToString(), dr["linkUrl"].ToString());
                 }
             }
-            return tag;
+            return model;
 		}
 
 		

@@ -80,7 +80,7 @@ namespace sqlService
 		/// </summary>
 		public Model.follow getById(int Id)
 		{
-			Model.follow tag = new Model.follow();
+			Model.follow model = new Model.follow();
 
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append(sql_select);
@@ -94,10 +94,10 @@ namespace sqlService
             {
                 if (dr.Read())
                 {
-                    tag = new Model.follow(dr.GetInt32(0), dr.GetInt32(1), dr["myFollow"].ToString(), dr["followMe"].ToString());
+                    model = new Model.follow(dr.GetInt32(0), dr.GetInt32(1), dr["myFollow"].ToString(), dr["followMe"].ToString());
                 }
             }
-            return tag;
+            return model;
 		}
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace sqlService
         /// </summary>
         public Model.follow getByUserId(int Id)
         {
-            Model.follow tag = new Model.follow();
+            Model.follow model = new Model.follow();
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(sql_select);
@@ -119,10 +119,10 @@ namespace sqlService
             {
                 if (dr.Read())
                 {
-                    tag = new Model.follow(dr.GetInt32(0), dr.GetInt32(1), dr["myFollow"].ToString(), dr["followMe"].ToString());
+                    model = new Model.follow(dr.GetInt32(0), dr.GetInt32(1), dr["myFollow"].ToString(), dr["followMe"].ToString());
                 }
             }
-            return tag;
+            return model;
         }
 
 

@@ -80,7 +80,7 @@ namespace sqlService
 		/// </summary>
 		public Model.infoPage getById(int Id)
 		{
-			Model.infoPage tag = new Model.infoPage();
+			Model.infoPage model = new Model.infoPage();
 
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append(sql_select);
@@ -94,10 +94,10 @@ namespace sqlService
             {
                 if (dr.Read())
                 {
-                    tag = new Model.infoPage(dr.GetInt32(0), dr["PageName"].ToString(), dr["PageUrl"].ToString(), dr["PageContent"].ToString());
+                    model = new Model.infoPage(dr.GetInt32(0), dr["PageName"].ToString(), dr["PageUrl"].ToString(), dr["PageContent"].ToString());
                 }
             }
-            return tag;
+            return model;
 		}
 
 		
